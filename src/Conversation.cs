@@ -98,11 +98,14 @@ public class Conversation : MonoBehaviour
                         if (l.Next())
                         {
                             l = curnode.GetComponent<LinearNode>();
-                            // Character 0 speaks at anchor1, and every other character at anchor2.
-                            if (l.character_index == 0)
-                                thetext = Instantiate(Resources.Load("DialogueText"), anchor1.transform) as GameObject;
-                            else
-                                thetext = Instantiate(Resources.Load("DialogueText"), anchor2.transform) as GameObject;
+                            if (l)
+                            {
+                                // Character 0 speaks at anchor1, and every other character at anchor2.
+                                if (l.character_index == 0)
+                                    thetext = Instantiate(Resources.Load("DialogueText"), anchor1.transform) as GameObject;
+                                else
+                                    thetext = Instantiate(Resources.Load("DialogueText"), anchor2.transform) as GameObject;
+                            }
                         }
                         else
                         { End(); }
