@@ -120,11 +120,15 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (f.GetValue(c) == null && f.FieldType.IsArray)
+                if (f.GetValue(c) != null)
+                {
+                    continue;
+                }
+                if (f.FieldType.IsArray)
                 {
                     f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                 }
-                else if (f.GetValue(c) == null && typeof(Events.UnityEvent).IsAssignableFrom(f.FieldType))
+                else if (typeof(Events.UnityEvent).IsAssignableFrom(f.FieldType))
                 {
                     f.SetValue(c, Activator.CreateInstance(f.FieldType));
                 }
