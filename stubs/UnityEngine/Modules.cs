@@ -145,11 +145,11 @@ namespace UnityEngine
         public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
         {
             hit = new RaycastHit();
-            float[] half = transform.localScale.ToArray();
+            float[] size = transform.localScale.ToArray();
             for (Transform t = transform.parent; t != null; t = t.parent)
             {
                 float[] s = t.localScale.ToArray();
-                half = half.Select((h, i) => h * s[i]).ToArray();
+                size = size.Select((h, i) => h * s[i]).ToArray();
             }
             float[] origin = ray.origin.ToArray();
             float[] direction = ray.direction.ToArray();
@@ -158,8 +158,8 @@ namespace UnityEngine
             float far = maxDistance;
             for (int i = 0; i < 3; i++)
             {
-                float low = centre[i] - Math.Abs(half[i]) / 2 - origin[i];
-                float high = centre[i] + Math.Abs(half[i]) / 2 - origin[i];
+                float low = centre[i] - Math.Abs(size[i]) / 2 - origin[i];
+                float high = centre[i] + Math.Abs(size[i]) / 2 - origin[i];
                 if (direction[i] == 0)
                 {
                     if (low > 0 || high < 0)
