@@ -44,7 +44,7 @@ public class ChoiceAnim : MonoBehaviour
 
         // silent_countdown runs from 0 to 1 over the timeout. For example, halfway gives sqrt(0.5)
         // ≈ 0.71 alpha.
-        GetComponent<TextMeshProUGUI>().alpha = Mathf.Sqrt(1.0f - silent_countdown);
+        GetComponent<TextMeshProUGUI>().alpha = Mathf.Sqrt(Mathf.Clamp(1.0f - silent_countdown, 0.0f, 1.0f));
 
         if (thecamera)
         {

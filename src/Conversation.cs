@@ -159,16 +159,20 @@ public class Conversation : MonoBehaviour
                     {
                         o.GetComponent<TextMeshProUGUI>().text = b.choices[z];
 
-                        thetext.GetComponent<TextAnim>().thetext = b.choices[z];
+                        o.GetComponent<ChoiceAnim>().thetext = b.choices[z];
                         o.GetComponent<ChoiceAnim>().BeSeen();
                         o.GetComponent<ChoiceAnim>().thecamera = convocam.GetComponent<Camera>();
                         o.GetComponent<ChoiceAnim>().convo = this;
 
-                        if (b.silent_option)
+                        if (b.has_silent_option && b.silent_option)
                         {
                             // Elapsed time over timeout. For example, 1.5 s into a 3 s timeout
                             // gives 0.5.
                             o.GetComponent<ChoiceAnim>().silent_countdown = (Time.timeSinceLevelLoad - time_of_last_engage) / b.silent_option_timeout;
+                        }
+                        else
+                        {
+                            o.GetComponent<ChoiceAnim>().silent_countdown = 0;
                         }
                     }
                     z++;

@@ -14,6 +14,7 @@ public class TextAnim : MonoBehaviour
     float thinking_time = 0f;
 
     RadioVoices radiovoices;
+    Vector3 shown_scale;
 
 
 
@@ -21,6 +22,7 @@ public class TextAnim : MonoBehaviour
     void Start()
     {
         thecamera = Camera.main;
+        shown_scale = transform.localScale;
         GetComponent<TextMeshProUGUI>().text = string.Empty;
         radiovoices = GameObject.Find("RadioVoices").GetComponent<RadioVoices>();
     }
@@ -47,7 +49,7 @@ public class TextAnim : MonoBehaviour
 
             if (be_visible)
             {
-
+                transform.localScale = shown_scale;
                
                 //text
                 if(visibility < 1.0f && thinking_time >= thinking_time_max){

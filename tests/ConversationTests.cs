@@ -10,9 +10,10 @@ public class ConversationTests : EngineTest
         return GameObject.Find(anchor).transform.Find("DialogueText").GetComponent<TextMeshProUGUI>();
     }
 
-    static BranchingNode AtChoice()
+    static BranchingNode AtChoice(bool silent = true)
     {
         Cliffside.Build();
+        Branch.has_silent_option = silent;
         ClickAt(400, 300);
         Host.Run(4.1f);
         ClickAt(10, 10);
@@ -102,6 +103,11 @@ public class ConversationTests : EngineTest
         Assert.Equal("Yes.No.", yes.text + no.text);
         Assert.True(yes.alpha > 0 && no.transform.localScale.x > 0);
         Assert.True(yes.transform.localScale.x > no.transform.localScale.x);
+        // The spoken line keeps its text while hidden, and shows again at its own size on O.
+        Assert.Equal("Will you step back?", Convo.thetext.GetComponent<TextAnim>().thetext);
+        Host.Press(KeyCode.O);
+        Host.Run(2 / 60f);
+        Assert.Equal(1, Convo.thetext.transform.localScale.x);
 
         ClickAt(400, 369);
         Assert.Equal("All right. For you.", Convo.curnode.GetComponent<LinearNode>().text);
@@ -110,11 +116,11 @@ public class ConversationTests : EngineTest
     [Fact]
     public void SilentOptionNeedsItsFlagAndItsTarget()
     {
-        BranchingNode branch = AtChoice();
+        BranchingNode branch = AtChoice(false);
         GameObject silent = branch.silent_option;
-        branch.has_silent_option = false;
         Host.Run(3.5f);
         Assert.Same(branch.gameObject, Convo.curnode);
+        Assert.Equal(1, Text("Choice1").alpha);
         branch.has_silent_option = true;
         branch.silent_option = null;
         Host.Frame();
@@ -123,6 +129,7 @@ public class ConversationTests : EngineTest
         branch.silent_option = silent;
         Host.Frame();
         Assert.Same(silent, Convo.curnode);
+        Assert.Equal(0, Text("Choice1").alpha);
     }
 
     [Fact]
