@@ -193,7 +193,7 @@ public class Conversation : MonoBehaviour
                     }
                 }
 
-                bool d = false;
+                bool chose_line = false;
                 z = 0;
                 foreach (GameObject o in choicetexts)
                 {
@@ -208,16 +208,16 @@ public class Conversation : MonoBehaviour
                         {
                             if (Input.GetMouseButtonDown(0))
                             {
-                                // Only a click inside a box sets d. Otherwise it stays false and
+                                // Only a click inside a box sets chose_line. Otherwise it stays false and
                                 // nothing advances.
-                                d = b.ChooseOption(z);
+                                chose_line = b.ChooseOption(z);
                             }
                         }
                     }
                     z++;
                 }
                 // A branching target spawns no text. Its choices are drawn on the next frame.
-                if (d)
+                if (chose_line)
                 {
                     l = curnode.GetComponent<LinearNode>();
                     if (l)
