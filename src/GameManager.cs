@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour
         GameObject.Find("HarshNoiseWall").GetComponent<AudioSource>().volume = Mathf.Pow(Time.timeSinceLevelLoad / time_until_end, 2.5f);
 
         if(Camera.main)
-            Camera.main.fov = 60.0f + Random.RandomRange(0.0f, 10.0f) * Mathf.Pow(Time.timeSinceLevelLoad / time_until_end, 6.0f); ;
+            Camera.main.fov = 60.0f + Random.RandomRange(0.0f, 10.0f) * Mathf.Pow(Time.timeSinceLevelLoad / time_until_end, 6.0f);
 
         if (Time.timeSinceLevelLoad > time_until_end)
         {
