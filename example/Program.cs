@@ -1,4 +1,4 @@
-// The start: it does the engine's part for the scripts in src/. It builds the objects that a cliffside
+// The example: it does the engine's part for the scripts in src/. It builds the objects that a cliffside
 // scene holds, then reads commands from standard input, one a line: click X Y, key NAME, wait S.
 using System;
 using System.Globalization;
