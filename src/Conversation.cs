@@ -208,8 +208,8 @@ public class Conversation : MonoBehaviour
                         {
                             if (Input.GetMouseButtonDown(0))
                             {
-                                // Only a click inside a box sets chose_line. Otherwise it stays false and
-                                // nothing advances.
+                                // Only a click inside a box sets chose_line. Otherwise it stays false
+                                // and nothing advances.
                                 chose_line = b.ChooseOption(z);
                             }
                         }
